@@ -13,7 +13,7 @@ namespace ZALRILOR
         /// </summary>
         public static void Initialize()
         {
-            AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(AdapterResolveEventHandler);
+            AppDomain.CurrentDomain.AssemblyResolve += AdapterResolveEventHandler;
         }
 
         /// <summary>
