@@ -28,11 +28,11 @@ namespace ZALRILOR
             {
                 // 拿到传入的名字
                 //***每次进行dll的添加进入这里是最重要的
-                var path = args.Name;
-                if (path.Contains(","))
+                var name = args.Name;
+                if (name.Contains(","))
                 {
                     // 截取本体dll的名称
-                    path = path.Substring(0, path.IndexOf(','));
+                    name = name.Substring(0, name.IndexOf(','));
                 }
 
                 // 切割到bin/debug/下面的路径
@@ -42,7 +42,7 @@ namespace ZALRILOR
                 var str = Path.GetDirectoryName(Environment.ExpandEnvironmentVariables(Assembly.GetExecutingAssembly().Location));
 
                 //  拿到需要进行引用的路径名称
-                var adapterPath = Path.Combine(str, path + ".dll");
+                var adapterPath = Path.Combine(str, name + ".dll");
                 // 加载程序集
                 return Assembly.LoadFrom(adapterPath);
             }
