@@ -39,10 +39,10 @@ namespace ZALRILOR
                 // 说明 Environment.CurrentDirectory 不能拿到程序真正的执行目录
 
                 // 拿到真正的工作路径
-                var str = Path.GetDirectoryName(Environment.ExpandEnvironmentVariables(Assembly.GetExecutingAssembly().Location));
+                var directory = Path.GetDirectoryName(Environment.ExpandEnvironmentVariables(Assembly.GetExecutingAssembly().Location));
 
                 //  拿到需要进行引用的路径名称
-                var adapterPath = Path.Combine(str, name + ".dll");
+                var adapterPath = Path.Combine(directory, name + ".dll");
                 // 加载程序集
                 return Assembly.LoadFrom(adapterPath);
             }
